@@ -136,7 +136,7 @@ public class SkinShopScene : SceneCtrl
     }
     public void WatchAdBtnShow()
     {
-        WatchAdBtn.SetActive(false);
+        WatchAdBtn.SetActive(true);
     }
 
     public void RefeshWatchAdShow()

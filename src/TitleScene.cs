@@ -86,7 +86,7 @@ public class TitleScene : SceneCtrl
     }
     public void WatchAdBtnShow()
     {
-        WatchAdBtn.gameObject.SetActive(false);
+        WatchAdBtn.gameObject.SetActive(true);
     }
 
     public void RefeshWatchAdShow()
