@@ -63,7 +63,7 @@ public class GameTests
         }
         Assert.Contains("(5/5)", screen);
         Assert.DoesNotContain("shopad", screen);
-        PlayerPrefs.SetString("ShopSignDay", "2026-01-01");
+        PlayerPrefs.SetString("ShopSignDay", "2000-01-01");
         Assert.Contains("shopad: 看广告\nWatchAdText: 看广告获得金币(0/5)", Do("close", "skins"));
     }
 
@@ -137,7 +137,7 @@ public class GameTests
         Assert.Equal(0, GameCtrl.RiseSpeed);
         Assert.Equal(2, GameManager.GetCurrentSelectLevelIndexPrefs());
         GameManager.SetCurrentSelectLevelIndexPrefs(3);
-        Assert.DoesNotContain("ChallengePass", Do("challenge"));
+        Assert.EndsWith("== Game\nBG: <stage0>\nBalloon: <balloon>\ntap: 点击开始\n", Do("challenge"));
         Assert.Equal(3, GameManager.CurrentSelectLevelIndex);
         Assert.Contains("ChallengePassAllLevelPanel", Do("tap", "wait 60"));
     }
