@@ -167,7 +167,7 @@ public class Stage : MonoBehaviour
                 {
                     Debug.Log("通过了所有的关卡");
                 }
-                if (newStageId == -1)
+                else if (newStageId == -1)
                 {
                     Debug.Log("过关了");
                 }

@@ -4,11 +4,15 @@ public static class TransformExtension
 {
     public static void SetLocalScaleX(this Transform transform, float x)
     {
-        transform.localScale.x = x;
+        var scale = transform.localScale;
+        scale.x = x;
+        transform.localScale = scale;
     }
 
     public static void SetLocalPositionY(this Transform transform, float y)
     {
-        transform.localPosition.y = y;
+        var position = transform.localPosition;
+        position.y = y;
+        transform.localPosition = position;
     }
 }
