@@ -112,7 +112,7 @@ public class Stage : MonoBehaviour
 
         if (BG.transform.localPosition.y < -Height && GameCtrl.CurrentStage == this)
         {
-            if ((GameManager.CurrentGameMode == GameManager.LevelModeEnum.EndLessMode))
+            if (GameManager.CurrentGameMode == GameManager.LevelModeEnum.EndLessMode)
             {
 
 
@@ -127,8 +127,7 @@ public class Stage : MonoBehaviour
                     return;
                 }
                 Debug.Log("处在挑战模式");
-                int newStageId = 0;
-                newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
+                int newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
                 if (newStageId == -3 && GameCtrl.instance.GetRiseSpeed() > 0.0f)
                 {
                     GameCtrl.instance.StopGameSpeed();
@@ -161,8 +160,7 @@ public class Stage : MonoBehaviour
 
             if (GameManager.CurrentGameMode == GameManager.LevelModeEnum.LevelMode)
             {
-                int newStageId = 0;
-                newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
+                int newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
                 if (newStageId == -2)
                 {
                     Debug.Log("通过了所有的关卡");
@@ -180,8 +178,7 @@ public class Stage : MonoBehaviour
 
             if (GameManager.CurrentGameMode == GameManager.LevelModeEnum.CrzayMode)
             {
-                int newStageId = 0;
-                newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
+                int newStageId = LevelsConfig.mInstance.GetLevel(GameManager.CurrentSelectLevelIndex);
                 if (newStageId == -1)
                 {
                     Debug.Log("过关了");
